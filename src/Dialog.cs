@@ -18,6 +18,25 @@ public class Dialog : MonoBehaviour
 
     public int index;
 
+    void Start()
+    {
+        textComponent.text = string.Empty;
+        StartCoroutine(TypeLine());
+    }
+
+    public void NextLine()
+    {
+        if (index < lines.Length - 1)
+        {
+            index++;
+            Start();
+        }
+        else
+        {
+            onDialogEnd.Invoke();
+        }
+    }
+
     IEnumerator TypeLine() 
     {
         foreach (char c in lines[index].ToCharArray()) 

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine, not the engine itself: only the members that the scripts, the example and the tests call.
+// A plain stand-in for the Unity engine, not the engine: only what the scripts, the example and the tests call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,34 +16,28 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal static List<GameObject> live = new List<GameObject>();
+        internal static List<GameObject> live = new();
         internal bool kept;
-        List<Component> components = new List<Component>();
+        List<Component> components = new();
         public Transform transform;
         public bool activeSelf = true;
 
-        public GameObject(string name)
-        {
-            this.name = name;
-            transform = AddComponent<Transform>();
-            live.Add(this);
-        }
+        public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); live.Add(this); }
+        public T GetComponent<T>() where T : Component => components.Find(c => c is T) as T;
+        public void SetActive(bool value) => activeSelf = value;
 
         public T AddComponent<T>() where T : Component, new()
         {
             T component = new T { gameObject = this };
-            foreach (FieldInfo field in typeof(T).GetFields()) // as the engine, no event field is left null
+            foreach (FieldInfo field in typeof(T).GetFields()) // the engine leaves no event null
                 if (field.FieldType == typeof(Events.UnityEvent)) field.SetValue(component, new Events.UnityEvent());
             components.Add(component);
             return component;
         }
 
-        public T GetComponent<T>() where T : Component => components.Find(c => c is T) as T;
-        public void SetActive(bool value) => activeSelf = value;
-
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (Component component in components.ToArray())
+            foreach (Component component in components)
             {
                 MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                 method?.Invoke(component, method.GetParameters().Length == 0 ? null : new[] { value });
@@ -63,37 +57,19 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine)
         {
             while (routine.MoveNext())
-                if (routine.Current is WaitForSeconds wait) Thread.Sleep(TimeSpan.FromSeconds(wait.seconds));
+                if (routine.Current is WaitForSeconds wait) Thread.Sleep((int)(wait.seconds * 1000));
         }
     }
 
-    public class WaitForSeconds
-    {
-        public float seconds;
-        public WaitForSeconds(float seconds) => this.seconds = seconds;
-    }
-
-    public struct Vector3
-    {
-        public float x, y, z;
-        public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
-    }
-
-    public class Transform : Component
-    {
-        public Vector3 position, localScale = new Vector3(1, 1, 1);
-    }
-
-    public class Animator : Component
-    {
-        public string trigger;
-        public void SetTrigger(string name) => trigger = name;
-    }
+    public class WaitForSeconds { public float seconds; public WaitForSeconds(float seconds) => this.seconds = seconds; }
+    public struct Vector3 { public float x, y, z; public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z); }
+    public class Transform : Component { public Vector3 position, localScale = new(1, 1, 1); }
+    public class Animator : Component { public string trigger; public void SetTrigger(string name) => trigger = name; }
 
     public class AudioSource : Component
     {
         public AudioClip clip;
-        public List<AudioClip> played = new List<AudioClip>();
+        public List<AudioClip> played = new();
         public void Play() => played.Add(clip);
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
     }
@@ -119,31 +95,18 @@ namespace UnityEngine.SceneManagement
     {
         static Scene active;
         public static Scene GetActiveScene() => active;
-
-        public static void LoadScene(string sceneName)
-        {
-            GameObject.live.RemoveAll(obj => !obj.kept);
-            active.name = sceneName;
-        }
+        public static void LoadScene(string sceneName) { GameObject.live.RemoveAll(obj => !obj.kept); active.name = sceneName; }
     }
 }
 
 namespace UnityEngine.Events
 {
-    public class UnityEvent
+    public class UnityEvent : List<Action>
     {
-        List<Action> listeners = new List<Action>();
-        public void AddListener(Action call) => listeners.Add(call);
-        public void Invoke() => listeners.ForEach(call => call());
+        public void AddListener(Action call) => Add(call);
+        public void Invoke() => ForEach(call => call());
     }
 }
 
-namespace UnityEngine.UI
-{
-    public class Image : MonoBehaviour { public float fillAmount = 1f; }
-}
-
-namespace TMPro
-{
-    public class TextMeshPro : UnityEngine.MonoBehaviour { public string text = ""; }
-}
+namespace UnityEngine.UI { public class Image : MonoBehaviour { public float fillAmount = 1f; } }
+namespace TMPro { public class TextMeshPro : UnityEngine.MonoBehaviour { public string text = ""; } }

@@ -165,4 +165,16 @@ public class GameTests
         sound.play_Sound();
         Assert.Equal(new[] { sound.aud.clip }, sound.aud.played);
     }
+
+    [Fact]
+    public void DialogTypesEachLineThenEnds()
+    {
+        Dialog dialog = Make<Dialog>();
+        (dialog.textComponent, dialog.lines) = (Make<TextMeshPro>(), new[] { "Hi.", "Go!" });
+        string shown = "";
+        dialog.onDialogEnd.AddListener(() => shown += " end");
+        dialog.gameObject.SendMessage("Start");
+        for (int line = 0; line < 2; line++, dialog.NextLine()) shown += dialog.textComponent.text;
+        Assert.Equal("Hi.Go! end", shown);
+    }
 }
