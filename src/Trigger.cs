@@ -18,6 +18,19 @@ public class Trigger : MonoBehaviour
     public GameObject player;
     public GameObject statsObj;
 
+    void Start()
+    {
+        startEvent.Invoke();
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.gameObject == player)
+        {
+            itsTheEvent.Invoke();
+        }
+    }
+
     public void AnimateThing(string triggerName) //trigger anmations for objects
     {
         animator.SetTrigger(triggerName);
@@ -66,5 +79,8 @@ public class Trigger : MonoBehaviour
 
     public void changeMusic(AudioClip snd) //change the music for the finale sequence
     {
+        AudioSource music = Object.FindObjectOfType<doNotDestroy>().src;
+        music.clip = snd;
+        music.Play();
     }
 }

@@ -177,4 +177,27 @@ public class GameTests
         for (int line = 0; line < 2; line++, dialog.NextLine()) shown += dialog.textComponent.text;
         Assert.Equal("Hi.Go! end", shown);
     }
+
+    [Fact]
+    public void StartEventFiresAtStartAndItsTheEventForThePlayerOnly()
+    {
+        Trigger trigger = Make<Trigger>();
+        trigger.player = new GameObject("player");
+        string fired = "";
+        trigger.startEvent.AddListener(() => fired += "start ");
+        trigger.itsTheEvent.AddListener(() => fired += "player");
+        trigger.gameObject.SendMessage("Start");
+        trigger.gameObject.SendMessage("OnTriggerEnter2D", Make<Collider2D>());
+        trigger.gameObject.SendMessage("OnTriggerEnter2D", trigger.player.AddComponent<Collider2D>());
+        Assert.Equal("start player", fired);
+    }
+
+    [Fact]
+    public void ChangeMusicPlaysOnTheTracker()
+    {
+        AudioSource music = Make<doNotDestroy>().src = Make<AudioSource>();
+        AudioClip clip = new();
+        Make<Trigger>().changeMusic(clip);
+        Assert.Equal(new[] { clip }, music.played);
+    }
 }
