@@ -13,8 +13,15 @@ public class doNotDestroy : MonoBehaviour
     public GameObject statsObj;
     public GameObject finaleObject;
 
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
     public void UpdateScoreReal(int newStealth, int newKOs) 
     {
+        stealthKO = newStealth;
+        enemyKO = newKOs;
     }
     public void GiveInfo()
     {
