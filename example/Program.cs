@@ -31,7 +31,7 @@ Trigger exit = new GameObject("exit").AddComponent<Trigger>();
 exit.player = stats.gameObject;
 exit.itsTheEvent.AddListener(stats.SaveScore);
 exit.itsTheEvent.AddListener(() => exit.changeScene("Finale"));
-exit.gameObject.SendMessage("OnTriggerEnter2D", stats.gameObject.AddComponent<Collider2D>());
+exit.gameObject.SendMessage("OnTriggerEnter2D", stats.gameObject.AddComponent<BoxCollider2D>());
 
 playSound finale = new GameObject("finale").AddComponent<playSound>();
 finale.aud = finale.gameObject.AddComponent<AudioSource>();

@@ -28,6 +28,7 @@ public class Dialog : MonoBehaviour
     {
         if (index < lines.Length - 1)
         {
+            StopAllCoroutines();
             index++;
             Start();
         }

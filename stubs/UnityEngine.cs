@@ -58,6 +58,7 @@ namespace UnityEngine
             while (routine.MoveNext())
                 if (routine.Current is WaitForSeconds wait) Thread.Sleep((int)(wait.seconds * 1000));
         }
+        public void StopAllCoroutines() { }
     }
 
     public class WaitForSeconds { public float seconds; public WaitForSeconds(float seconds) => this.seconds = seconds; }
@@ -76,7 +77,8 @@ namespace UnityEngine
     public class AudioClip : Object { }
     public class Rigidbody2D : Component { }
     public class SpriteRenderer : Component { }
-    public class Collider2D : Component { }
+    public abstract class Collider2D : Component { }
+    public class BoxCollider2D : Collider2D { }
     public static class Time { public static float timeScale = 1f; }
 
     public static class Debug

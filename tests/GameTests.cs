@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// One class, as the stand-in's state is static.
 public class GameTests
 {
     static T Make<T>() where T : Component, new() => new GameObject(typeof(T).Name).AddComponent<T>();
@@ -32,8 +31,8 @@ public class GameTests
         trigger.delayEvent.AddListener(trigger.flipSelf);
         trigger.delayEvent.AddListener(trigger.pauseGame);
         trigger.gameObject.SendMessage("Start");
-        trigger.gameObject.SendMessage("OnTriggerEnter2D", Make<Collider2D>());
-        trigger.gameObject.SendMessage("OnTriggerEnter2D", trigger.player.AddComponent<Collider2D>());
+        trigger.gameObject.SendMessage("OnTriggerEnter2D", Make<BoxCollider2D>());
+        trigger.gameObject.SendMessage("OnTriggerEnter2D", trigger.player.AddComponent<BoxCollider2D>());
         trigger.DelayThing(0);
         Assert.Equal(("open", 3f, clip, 1, -1f, 0f), (trigger.animator.trigger, trigger.player.transform.position.x, music.clip, music.played.Count, trigger.transform.localScale.x, Time.timeScale));
         trigger.resumeGame();
