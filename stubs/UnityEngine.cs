@@ -58,6 +58,7 @@ namespace UnityEngine
             while (routine.MoveNext())
                 if (routine.Current is WaitForSeconds wait) Thread.Sleep((int)(wait.seconds * 1000));
         }
+
         public void StopAllCoroutines() { }
     }
 
