@@ -27,7 +27,7 @@ public class playSound : MonoBehaviour
         enemyKO = eKO;
         stealthKO = sKO;
 
-        float ratioStealth = (float) stealthKO / (float) totalEnemies;
+        float ratioStealth = (float) stealthKO / totalEnemies;
 
         Debug.Log("Enemies KO'd: " + enemyKO + ", Stealth KOs: " + stealthKO);
         
